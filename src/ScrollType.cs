@@ -1,0 +1,9 @@
+/// <summary>
+/// In the order of ScrollController.effects.
+/// </summary>
+public enum ScrollType
+{
+    Fireball,
+    Golem,
+    FastAttack
+}
