@@ -161,6 +161,7 @@ public class EnemyController : MonoBehaviour
             // subscribed first.
             OnHealthChanged(this, new HealthChangeEventArgs(0, 0));
             DropMoney();
+            DropCrystal();
             DropPotion();
             DropScroll();
             HealthReset();
