@@ -15,9 +15,8 @@ public class MagicStar : MonoBehaviour
     }
     void DropMoney()
     {
-        // The int overload excludes the upper bound, so the last entry is never picked; a length
-        // of 1 always picks index 0.
-        int random = Random.Range(0, dropCoinCountRange.Length - 1);
+        // The int overload excludes the upper bound, so the whole length lets every entry be picked.
+        int random = Random.Range(0, dropCoinCountRange.Length);
         for (int i = 0; i < dropCoinCountRange[random]; i++)
         {
             GameObject coin = coinPool.GetPooledObject();

@@ -53,7 +53,7 @@ public class PotionController : MonoBehaviour
         // A potion is consumed only when stamina is below max and a potion remains.
         if (player.stamina != player.maxStamina && GameManager.staminaPotion != 0)
         {
-            player.stamina = player.stamina + player.maxStamina / 2 < player.maxStamina ? player.stamina + player.maxStamina / 3 : player.maxStamina;
+            player.stamina = player.stamina + player.maxStamina / 3 < player.maxStamina ? player.stamina + player.maxStamina / 3 : player.maxStamina;
             GameManager.staminaPotion--;
         }
         ConclusionText();
