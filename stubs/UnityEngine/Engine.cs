@@ -52,7 +52,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             for (var fresh = Live(false); fresh.Count > 0; fresh = Live(false))
             {
-                foreach (MonoBehaviour script in fresh.Where(s => !s.started))
+                foreach (MonoBehaviour script in fresh)
                 {
                     script.started = true;
                     Send(script, "Start");
