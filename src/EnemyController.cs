@@ -165,6 +165,7 @@ public class EnemyController : MonoBehaviour
             DropPotion();
             DropScroll();
             HealthReset();
+            longDamage = false;
             comboController.AddCombo();
             PlayDeathParticle();
             gameObject.SetActive(false);
@@ -181,8 +182,7 @@ public class EnemyController : MonoBehaviour
         // Deactivating first restarts the particle and its sound even if the last one is still
         // playing.
         deathParticleCopy.SetActive(false);
-        // Uses the position of the source prefab, not this enemy.
-        deathParticleCopy.transform.position = deathParticle.transform.position;
+        deathParticleCopy.transform.position = transform.position;
         deathParticleCopy.SetActive(true);
     }
 

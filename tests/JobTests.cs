@@ -217,12 +217,19 @@ public class JobTests
         Frames(60);
         Assert.InRange(enemy.health, 10, 12);
         enemy.crystalDropChance = 100;
+        // Killed while burning: the particle plays where it died, and no tick follows it back.
+        enemy.TakeDamage(2, 0, 1, 0.2f);
+        Vector3 diedAt = enemy.transform.position;
         enemy.TakeDamage(100, 0);
         Assert.False(enemy.gameObject.activeSelf);
         Assert.Equal((2, 1), (Coins(), Object.FindObjectsOfType<DropItem>().Count(drop => drop.type == DropItem.Type.Crystal)));
         Assert.Equal("1", Text("ComboText"));
-        Assert.NotNull(GameObject.Find("DeathParticle(Clone)"));
+        Assert.Equal(diedAt, GameObject.Find("DeathParticle(Clone)").transform.position);
         Assert.Equal((30, "30"), (enemy.health, healthBar.text));
+        Frames(15);
+        enemy.gameObject.SetActive(true);
+        Frames(1);
+        Assert.Equal(30, enemy.health);
     }
 
     [Fact]
