@@ -12,7 +12,7 @@ public class ObjectPooler : MonoBehaviour
         pooledObjects = new List<GameObject>();
         for(int i = 0; i < pooledAmount; i++)
         {
-            GameObject obj = (GameObject)Instantiate(pooledObject);
+            GameObject obj = Instantiate(pooledObject);
             obj.transform.SetParent(gameObject.transform);
             obj.SetActive(false);
             pooledObjects.Add(obj);
@@ -32,7 +32,7 @@ public class ObjectPooler : MonoBehaviour
                 return obj;
             }
         }
-        GameObject newObj = (GameObject)Instantiate(pooledObject);
+        GameObject newObj = Instantiate(pooledObject);
         newObj.SetActive(false);
         pooledObjects.Add(newObj);
         return newObj;

@@ -82,7 +82,7 @@ public class PlayerController : MonoBehaviour
         if(!maneken)
         {
             // A tiny circle at groundCheckPosition; only colliders on the Ground layer count.
-            isGrounded = (bool)Physics2D.OverlapCircle(groundCheckPosition.position, 1f / 1000f, 1 <<  LayerMask.NameToLayer("Ground"));
+            isGrounded = Physics2D.OverlapCircle(groundCheckPosition.position, 1f / 1000f, 1 <<  LayerMask.NameToLayer("Ground"));
             animator.SetBool("Knockback", !isGrounded);
             StaminaRegeneration();
         }
