@@ -61,7 +61,7 @@ public class ArmorObject : ScriptableObject, IItem
             
         }
         // Example: level 0 health 10 and level 1 health 15 give a slider minimum of 10 - 5 = 5.
-        parameter[0].SetInfo("Increase Health", healthAdd, maxObj.healthAdd, me.Interval(minObj.healthAdd, meanObj.healthAdd));
+        parameter[0].SetInfo("Increase Health", healthAdd, maxObj.healthAdd, MathHelper.Interval(minObj.healthAdd, meanObj.healthAdd));
     }
 
     /// <summary>

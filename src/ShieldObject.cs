@@ -51,8 +51,8 @@ public class ShieldObject : ScriptableObject, IItem
         }
         // Slider minimum comes from mirroring level 0 past level 1, so a lower level can sit above
         // the left edge.
-        parameter[0].SetInfo("Knockback Range", knockBack, maxObj.knockBack, me.Interval(minObj.knockBack, meanObj.knockBack));
-        parameter[1].SetInfo("Increase Health", healthAdd, maxObj.healthAdd, me.Interval(minObj.healthAdd, meanObj.healthAdd));
+        parameter[0].SetInfo("Knockback Range", knockBack, maxObj.knockBack, MathHelper.Interval(minObj.knockBack, meanObj.knockBack));
+        parameter[1].SetInfo("Increase Health", healthAdd, maxObj.healthAdd, MathHelper.Interval(minObj.healthAdd, meanObj.healthAdd));
         Destroy(parameter[2].gameObject);
         // This slider has a fixed 0 to 50 range instead of ranges read from level assets.
         parameter[3].SetInfo("Perfect Block Chance", perfectBlockChance, 50, 0);

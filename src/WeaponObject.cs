@@ -54,13 +54,13 @@ public class WeaponObject : ScriptableObject, IItem
             parameter[i] = Instantiate(prefabParam, paramsLocation.transform);
             parameter[i].transform.localPosition = new Vector3(parameter[i].transform.localPosition.x, parameter[i].transform.localPosition.y - i*25, 0);
         }
-        parameter[0].SetInfo("Knockback Range", knockBackRange, maxObj.knockBackRange, me.Interval(minObj.knockBackRange, meanObj.knockBackRange));
-        parameter[1].SetInfo("Attack Range", range, maxObj.range, me.Interval(minObj.range, meanObj.range));
+        parameter[0].SetInfo("Knockback Range", knockBackRange, maxObj.knockBackRange, MathHelper.Interval(minObj.knockBackRange, meanObj.knockBackRange));
+        parameter[1].SetInfo("Attack Range", range, maxObj.range, MathHelper.Interval(minObj.range, meanObj.range));
         // Values are negated so a shorter delay fills more of the slider. The minimum and maximum
         // swap meaning with the sign.
-        parameter[2].SetInfo("Attack Delay", -attackDelayInSecond, -maxObj.attackDelayInSecond, -me.Interval(minObj.attackDelayInSecond, meanObj.attackDelayInSecond));
+        parameter[2].SetInfo("Attack Delay", -attackDelayInSecond, -maxObj.attackDelayInSecond, -MathHelper.Interval(minObj.attackDelayInSecond, meanObj.attackDelayInSecond));
         // Only maxDamage is shown.
-        parameter[3].SetInfo("Damage", maxDamage, maxObj.maxDamage, me.Interval(minObj.maxDamage, meanObj.maxDamage));
+        parameter[3].SetInfo("Damage", maxDamage, maxObj.maxDamage, MathHelper.Interval(minObj.maxDamage, meanObj.maxDamage));
         Destroy(parameter[4].gameObject);
         // Both chance rows use a fixed 0 to 70 range instead of level assets.
         parameter[5].SetInfo("Mass Attack Chance", massAttackChance, 70, 0);

@@ -1,4 +1,4 @@
-public static class me
+public static class MathHelper
 {
     /// <summary>
     /// Mirrors first away from second. For example, Interval(2, 5) gives 2 - 3 = -1.
